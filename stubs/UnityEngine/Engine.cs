@@ -20,7 +20,7 @@ namespace UnityEngine
             Time.deltaTime = deltaTime;
             foreach (string method in new[] { "Start", "FixedUpdate", "Update", "LateUpdate" })
             {
-                Component[] live = GameObject.all.ToArray().SelectMany(go => go.components).ToArray();
+                Component[] live = GameObject.all.SelectMany(go => go.components).ToArray();
                 foreach (Component c in live)
                 {
                     if (c.destroyed || !c.gameObject.activeSelf || (method == "Start" && !started.Add(c)))
