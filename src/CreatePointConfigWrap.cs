@@ -11,16 +11,16 @@ public class CreatePointConfigWrap
 	{
 		// The base type is MonoBehaviour, so members not registered here are looked up through the
 		// base class's Lua metatable.
-		L.BeginClass(typeof(CreatePointConfig), typeof(UnityEngine.MonoBehaviour), (LuaCSFunction)null);
-		L.RegFunction("GetPointsCount", (LuaCSFunction)GetPointsCount);
-		L.RegFunction("GetPointChild", (LuaCSFunction)GetPointChild);
-		L.RegFunction("__eq", (LuaCSFunction)op_Equality);
-		L.RegFunction("__tostring", (LuaCSFunction)ToLua.op_ToString);
-		L.RegVar("openDoor", (LuaCSFunction)get_openDoor, (LuaCSFunction)set_openDoor);
-		L.RegVar("closeDoor", (LuaCSFunction)get_closeDoor, (LuaCSFunction)set_closeDoor);
-		L.RegVar("openDoorIdx", (LuaCSFunction)get_openDoorIdx, (LuaCSFunction)set_openDoorIdx);
-		L.RegVar("index", (LuaCSFunction)get_index, (LuaCSFunction)set_index);
-		L.RegVar("points", (LuaCSFunction)get_points, (LuaCSFunction)set_points);
+		L.BeginClass(typeof(CreatePointConfig), typeof(UnityEngine.MonoBehaviour), null);
+		L.RegFunction("GetPointsCount", GetPointsCount);
+		L.RegFunction("GetPointChild", GetPointChild);
+		L.RegFunction("__eq", op_Equality);
+		L.RegFunction("__tostring", ToLua.op_ToString);
+		L.RegVar("openDoor", get_openDoor, set_openDoor);
+		L.RegVar("closeDoor", get_closeDoor, set_closeDoor);
+		L.RegVar("openDoorIdx", get_openDoorIdx, set_openDoorIdx);
+		L.RegVar("index", get_index, set_index);
+		L.RegVar("points", get_points, set_points);
 		L.EndClass();
 	}
 
@@ -58,7 +58,7 @@ public class CreatePointConfigWrap
 			// range check happens here, so an out-of-range index goes straight to GetPointChild.
 			int index = (int)LuaDLL.luaL_checknumber(L, 2);
 			UnityEngine.Transform pointChild = createPointConfig.GetPointChild(index);
-			ToLua.Push(L, (UnityEngine.Object)pointChild);
+			ToLua.Push(L, pointChild);
 			return 1;
 		}
 		catch (Exception e)
@@ -98,7 +98,7 @@ public class CreatePointConfigWrap
 			obj = ToLua.ToObject(L, 1);
 			CreatePointConfig createPointConfig = (CreatePointConfig)obj;
 			UnityEngine.GameObject openDoor = createPointConfig.openDoor;
-			ToLua.Push(L, (UnityEngine.Object)openDoor);
+			ToLua.Push(L, openDoor);
 			return 1;
 		}
 		catch (Exception e)
@@ -119,7 +119,7 @@ public class CreatePointConfigWrap
 			obj = ToLua.ToObject(L, 1);
 			CreatePointConfig createPointConfig = (CreatePointConfig)obj;
 			UnityEngine.GameObject closeDoor = createPointConfig.closeDoor;
-			ToLua.Push(L, (UnityEngine.Object)closeDoor);
+			ToLua.Push(L, closeDoor);
 			return 1;
 		}
 		catch (Exception e)

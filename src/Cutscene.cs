@@ -32,7 +32,7 @@ public class CutsceneAction : IComparable<CutsceneAction>
     {
         playing = true;
 
-        param = param.ToString().Trim();
+        param = param.Trim();
         switch (actionType)
         {
             case CutsceneActionType.PlayCurve:

@@ -6,8 +6,8 @@ public class ObjectConfigWrap
 	public static void Register(LuaInterface.LuaState L)
 	{
 		L.BeginClass(typeof(ObjectConfig), typeof(UnityEngine.MonoBehaviour), null);
-		L.RegFunction("__eq", (LuaInterface.LuaCSFunction)op_Equality);
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)LuaInterface.ToLua.op_ToString);
+		L.RegFunction("__eq", op_Equality);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
 		L.EndClass();
 	}
 	[LuaInterface.MonoPInvokeCallbackAttribute(typeof(LuaInterface.LuaCSFunction))]

@@ -8,8 +8,8 @@ public class StartConfigWrap
 	{
 		// Registering MonoBehaviour as the base lets scripts reach inherited members.
 		L.BeginClass(typeof(StartConfig), typeof(UnityEngine.MonoBehaviour), null);
-		L.RegFunction("__eq", (LuaInterface.LuaCSFunction)StartConfigWrap.op_Equality);
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)LuaInterface.ToLua.op_ToString);
+		L.RegFunction("__eq", op_Equality);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
 		L.EndClass();
 	}
 
@@ -25,7 +25,7 @@ public class StartConfigWrap
 			LuaInterface.LuaDLL.lua_pushboolean(L, b2);
 			return 1;
 		} catch (System.Exception ex) {
-			return LuaInterface.LuaDLL.toluaL_exception(L, ex, (string)null);
+			return LuaInterface.LuaDLL.toluaL_exception(L, ex, null);
 		}
 	}
 }

@@ -9,20 +9,20 @@ public class ULGameCameraWrap
 		// Registering MonoBehaviour as the base lets scripts reach inherited members through this
 		// class. Every name below must be registered between BeginClass and EndClass.
 		L.BeginClass(typeof(ULGameCamera), typeof(UnityEngine.MonoBehaviour), null);
-		L.RegFunction("SetIndex", (LuaInterface.LuaCSFunction)ULGameCameraWrap.SetIndex);
-		L.RegFunction("Complete", (LuaInterface.LuaCSFunction)ULGameCameraWrap.Complete);
-		L.RegFunction("SetOffset", (LuaInterface.LuaCSFunction)ULGameCameraWrap.SetOffset);
-		L.RegFunction("SetEuler", (LuaInterface.LuaCSFunction)ULGameCameraWrap.SetEuler);
-		L.RegFunction("SetT", (LuaInterface.LuaCSFunction)ULGameCameraWrap.SetT);
-		L.RegFunction("SetBlur", (LuaInterface.LuaCSFunction)ULGameCameraWrap.SetBlur);
-		L.RegFunction("SetShake", (LuaInterface.LuaCSFunction)ULGameCameraWrap.SetShake);
-		L.RegFunction("__eq", (LuaInterface.LuaCSFunction)ULGameCameraWrap.op_Equality);
-		L.RegFunction("__tostring", (LuaInterface.LuaCSFunction)LuaInterface.ToLua.op_ToString);
-		L.RegVar("cameraConfigs", (LuaInterface.LuaCSFunction)ULGameCameraWrap.get_cameraConfigs, (LuaInterface.LuaCSFunction)ULGameCameraWrap.set_cameraConfigs);
-		L.RegVar("target", (LuaInterface.LuaCSFunction)ULGameCameraWrap.get_target, (LuaInterface.LuaCSFunction)ULGameCameraWrap.set_target);
-		L.RegVar("startFollow", (LuaInterface.LuaCSFunction)ULGameCameraWrap.get_startFollow, (LuaInterface.LuaCSFunction)ULGameCameraWrap.set_startFollow);
-		L.RegVar("editIndex", (LuaInterface.LuaCSFunction)ULGameCameraWrap.get_editIndex, (LuaInterface.LuaCSFunction)ULGameCameraWrap.set_editIndex);
-		L.RegVar("refresh", (LuaInterface.LuaCSFunction)ULGameCameraWrap.get_refresh, (LuaInterface.LuaCSFunction)ULGameCameraWrap.set_refresh);
+		L.RegFunction("SetIndex", SetIndex);
+		L.RegFunction("Complete", Complete);
+		L.RegFunction("SetOffset", SetOffset);
+		L.RegFunction("SetEuler", SetEuler);
+		L.RegFunction("SetT", SetT);
+		L.RegFunction("SetBlur", SetBlur);
+		L.RegFunction("SetShake", SetShake);
+		L.RegFunction("__eq", op_Equality);
+		L.RegFunction("__tostring", LuaInterface.ToLua.op_ToString);
+		L.RegVar("cameraConfigs", get_cameraConfigs, set_cameraConfigs);
+		L.RegVar("target", get_target, set_target);
+		L.RegVar("startFollow", get_startFollow, set_startFollow);
+		L.RegVar("editIndex", get_editIndex, set_editIndex);
+		L.RegVar("refresh", get_refresh, set_refresh);
 		L.EndClass();
 	}
 
@@ -214,7 +214,7 @@ public class ULGameCameraWrap
 			// reported with the exception message.
 			ULGameCamera uLGameCamera = (ULGameCamera)obj;
 			CameraPosCfg[] o = uLGameCamera.cameraConfigs;
-			LuaInterface.ToLua.Push(L, (System.Array)o);
+			LuaInterface.ToLua.Push(L, o);
 			return 1;
 		}
 		catch (System.Exception e)
@@ -232,7 +232,7 @@ public class ULGameCameraWrap
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			ULGameCamera uLGameCamera = (ULGameCamera)obj;
 			UnityEngine.Transform transform = uLGameCamera.target;
-			LuaInterface.ToLua.Push(L, (UnityEngine.Object)transform);
+			LuaInterface.ToLua.Push(L, transform);
 			return 1;
 		}
 		catch (System.Exception e)
