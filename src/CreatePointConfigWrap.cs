@@ -3,10 +3,6 @@ using LuaInterface;
 
 public class CreatePointConfigWrap
 {
-	public CreatePointConfigWrap()
-	{
-	}
-
 	public static void Register(LuaState L)
 	{
 		// The base type is MonoBehaviour, so members not registered here are looked up through the

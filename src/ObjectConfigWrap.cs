@@ -1,8 +1,5 @@
 public class ObjectConfigWrap
 {
-	public ObjectConfigWrap()
-	{
-	}
 	public static void Register(LuaInterface.LuaState L)
 	{
 		L.BeginClass(typeof(ObjectConfig), typeof(UnityEngine.MonoBehaviour), null);

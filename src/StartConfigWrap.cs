@@ -1,9 +1,5 @@
 public class StartConfigWrap
 {
-	public StartConfigWrap()
-	{
-	}
-
 	public static void Register(LuaInterface.LuaState L)
 	{
 		// Registering MonoBehaviour as the base lets scripts reach inherited members.
