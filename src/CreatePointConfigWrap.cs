@@ -31,8 +31,7 @@ public class CreatePointConfigWrap
 		{
 			ToLua.CheckArgsCount(L, 1);
 			CreatePointConfig createPointConfig = (CreatePointConfig)ToLua.CheckObject(L, 1, typeof(CreatePointConfig));
-			int pointsCount = createPointConfig.GetPointsCount();
-			LuaDLL.lua_pushinteger(L, pointsCount);
+			LuaDLL.lua_pushinteger(L, createPointConfig.GetPointsCount());
 			return 1;
 		}
 		catch (Exception e)
@@ -53,8 +52,7 @@ public class CreatePointConfigWrap
 			// The Lua number is truncated toward zero, so 2.7 selects 2 and -0.5 selects 0. No
 			// range check happens here, so an out-of-range index goes straight to GetPointChild.
 			int index = (int)LuaDLL.luaL_checknumber(L, 2);
-			UnityEngine.Transform pointChild = createPointConfig.GetPointChild(index);
-			ToLua.Push(L, pointChild);
+			ToLua.Push(L, createPointConfig.GetPointChild(index));
 			return 1;
 		}
 		catch (Exception e)
@@ -75,8 +73,7 @@ public class CreatePointConfigWrap
 			UnityEngine.Object rhs = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			// UnityEngine.Object's == also treats a destroyed object as equal to null, so a Lua
 			// script comparing a destroyed config with nil gets true.
-			bool b = object2 == rhs;
-			LuaDLL.lua_pushboolean(L, b);
+			LuaDLL.lua_pushboolean(L, object2 == rhs);
 			return 1;
 		}
 		catch (Exception e)
@@ -93,8 +90,7 @@ public class CreatePointConfigWrap
 		{
 			obj = ToLua.ToObject(L, 1);
 			CreatePointConfig createPointConfig = (CreatePointConfig)obj;
-			UnityEngine.GameObject openDoor = createPointConfig.openDoor;
-			ToLua.Push(L, openDoor);
+			ToLua.Push(L, createPointConfig.openDoor);
 			return 1;
 		}
 		catch (Exception e)
@@ -114,8 +110,7 @@ public class CreatePointConfigWrap
 		{
 			obj = ToLua.ToObject(L, 1);
 			CreatePointConfig createPointConfig = (CreatePointConfig)obj;
-			UnityEngine.GameObject closeDoor = createPointConfig.closeDoor;
-			ToLua.Push(L, closeDoor);
+			ToLua.Push(L, createPointConfig.closeDoor);
 			return 1;
 		}
 		catch (Exception e)
@@ -133,8 +128,7 @@ public class CreatePointConfigWrap
 		{
 			obj = ToLua.ToObject(L, 1);
 			CreatePointConfig createPointConfig = (CreatePointConfig)obj;
-			int openDoorIdx = createPointConfig.openDoorIdx;
-			LuaDLL.lua_pushinteger(L, openDoorIdx);
+			LuaDLL.lua_pushinteger(L, createPointConfig.openDoorIdx);
 			return 1;
 		}
 		catch (Exception e)
@@ -152,8 +146,7 @@ public class CreatePointConfigWrap
 		{
 			obj = ToLua.ToObject(L, 1);
 			CreatePointConfig createPointConfig = (CreatePointConfig)obj;
-			int index = createPointConfig.index;
-			LuaDLL.lua_pushinteger(L, index);
+			LuaDLL.lua_pushinteger(L, createPointConfig.index);
 			return 1;
 		}
 		catch (Exception e)
@@ -171,8 +164,7 @@ public class CreatePointConfigWrap
 		{
 			obj = ToLua.ToObject(L, 1);
 			CreatePointConfig createPointConfig = (CreatePointConfig)obj;
-			System.Collections.Generic.List<UnityEngine.Transform> points = createPointConfig.points;
-			ToLua.PushObject(L, points);
+			ToLua.PushObject(L, createPointConfig.points);
 			return 1;
 		}
 		catch (Exception e)

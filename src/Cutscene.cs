@@ -87,12 +87,11 @@ public class CutsceneAction : IComparable<CutsceneAction>
 
     public int CompareTo(CutsceneAction other)
     {
-        float time = other.startTime;
-        if (startTime > time)
+        if (startTime > other.startTime)
         {
             return 1;
         }
-        else if (startTime < time)
+        else if (startTime < other.startTime)
         {
             return -1;
         }

@@ -16,8 +16,7 @@ public class ObjectConfigWrap
 			UnityEngine.Object obj = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
 			UnityEngine.Object obj2 = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
 			// Unity's overloaded == runs here, so a destroyed object compares equal to nil.
-			bool o = obj == obj2;
-			LuaInterface.LuaDLL.lua_pushboolean(L, o);
+			LuaInterface.LuaDLL.lua_pushboolean(L, obj == obj2);
 			return 1;
 		}
 		catch (System.Exception e)

@@ -17,8 +17,7 @@ public class StartConfigWrap
 			UnityEngine.Object a = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
 			UnityEngine.Object b = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
 			// Unity's overloaded == is used here, so a destroyed component compares equal to nil.
-			bool b2 = a == b;
-			LuaInterface.LuaDLL.lua_pushboolean(L, b2);
+			LuaInterface.LuaDLL.lua_pushboolean(L, a == b);
 			return 1;
 		} catch (System.Exception ex) {
 			return LuaInterface.LuaDLL.toluaL_exception(L, ex, null);

@@ -190,8 +190,7 @@ public class ULGameCameraWrap
 			// makes the cast throw, which becomes a script error.
 			UnityEngine.Object x = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 1);
 			UnityEngine.Object y = (UnityEngine.Object)LuaInterface.ToLua.ToObject(L, 2);
-			bool value = x == y;
-			LuaInterface.LuaDLL.lua_pushboolean(L, value);
+			LuaInterface.LuaDLL.lua_pushboolean(L, x == y);
 			// One boolean is left on the stack as the result.
 			return 1;
 		}
@@ -213,8 +212,7 @@ public class ULGameCameraWrap
 			// The receiver is read without a type check, so a wrong type throws here and is
 			// reported with the exception message.
 			ULGameCamera uLGameCamera = (ULGameCamera)obj;
-			CameraPosCfg[] o = uLGameCamera.cameraConfigs;
-			LuaInterface.ToLua.Push(L, o);
+			LuaInterface.ToLua.Push(L, uLGameCamera.cameraConfigs);
 			return 1;
 		}
 		catch (System.Exception e)
@@ -231,8 +229,7 @@ public class ULGameCameraWrap
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			ULGameCamera uLGameCamera = (ULGameCamera)obj;
-			UnityEngine.Transform transform = uLGameCamera.target;
-			LuaInterface.ToLua.Push(L, transform);
+			LuaInterface.ToLua.Push(L, uLGameCamera.target);
 			return 1;
 		}
 		catch (System.Exception e)
@@ -249,8 +246,7 @@ public class ULGameCameraWrap
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			ULGameCamera uLGameCamera = (ULGameCamera)obj;
-			bool value = uLGameCamera.startFollow;
-			LuaInterface.LuaDLL.lua_pushboolean(L, value);
+			LuaInterface.LuaDLL.lua_pushboolean(L, uLGameCamera.startFollow);
 			return 1;
 		}
 		catch (System.Exception e)
@@ -267,9 +263,8 @@ public class ULGameCameraWrap
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			ULGameCamera uLGameCamera = (ULGameCamera)obj;
-			int value = uLGameCamera.editIndex;
 			// editIndex is pushed as a Lua integer.
-			LuaInterface.LuaDLL.lua_pushinteger(L, value);
+			LuaInterface.LuaDLL.lua_pushinteger(L, uLGameCamera.editIndex);
 			return 1;
 		}
 		catch (System.Exception e)
@@ -286,8 +281,7 @@ public class ULGameCameraWrap
 		{
 			obj = LuaInterface.ToLua.ToObject(L, 1);
 			ULGameCamera uLGameCamera = (ULGameCamera)obj;
-			bool value = uLGameCamera.refresh;
-			LuaInterface.LuaDLL.lua_pushboolean(L, value);
+			LuaInterface.LuaDLL.lua_pushboolean(L, uLGameCamera.refresh);
 			return 1;
 		}
 		catch (System.Exception e)
