@@ -69,11 +69,11 @@ public class CreatePointConfigWrap
 			ToLua.CheckArgsCount(L, 2);
 			// ToObject does no type check, so a non-Unity value in either slot fails the cast and
 			// is reported to Lua as an error, not as false.
-			UnityEngine.Object object2 = (UnityEngine.Object)ToLua.ToObject(L, 1);
+			UnityEngine.Object lhs = (UnityEngine.Object)ToLua.ToObject(L, 1);
 			UnityEngine.Object rhs = (UnityEngine.Object)ToLua.ToObject(L, 2);
 			// UnityEngine.Object's == also treats a destroyed object as equal to null, so a Lua
 			// script comparing a destroyed config with nil gets true.
-			LuaDLL.lua_pushboolean(L, object2 == rhs);
+			LuaDLL.lua_pushboolean(L, lhs == rhs);
 			return 1;
 		}
 		catch (Exception e)

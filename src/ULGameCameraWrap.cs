@@ -77,8 +77,8 @@ public class ULGameCameraWrap
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
 			ULGameCamera uLGameCamera = (ULGameCamera)LuaInterface.ToLua.CheckObject(L, 1, typeof(ULGameCamera));
-			UnityEngine.Vector3 vector = LuaInterface.ToLua.ToVector3(L, 2);
-			uLGameCamera.SetOffset(vector);
+			UnityEngine.Vector3 offset = LuaInterface.ToLua.ToVector3(L, 2);
+			uLGameCamera.SetOffset(offset);
 			return 0;
 		}
 		catch (System.Exception e)
@@ -111,8 +111,8 @@ public class ULGameCameraWrap
 		{
 			LuaInterface.ToLua.CheckArgsCount(L, 2);
 			ULGameCamera uLGameCamera = (ULGameCamera)LuaInterface.ToLua.CheckObject(L, 1, typeof(ULGameCamera));
-			float num = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
-			uLGameCamera.SetT(num);
+			float t = (float)LuaInterface.LuaDLL.luaL_checknumber(L, 2);
+			uLGameCamera.SetT(t);
 			return 0;
 		}
 		catch (System.Exception e)
@@ -146,11 +146,11 @@ public class ULGameCameraWrap
 	{
 		try
 		{
-			int num = LuaInterface.LuaDLL.lua_gettop(L);
+			int count = LuaInterface.LuaDLL.lua_gettop(L);
 			// Overloads are picked by argument count and exact Lua types, so the three-argument
 			// form is tried first and a fourth argument selects the countdown form. Since the
 			// types are already checked, the reads below use the unchecked to-functions.
-			if (num == 3 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(ULGameCamera), typeof(float), typeof(float)))
+			if (count == 3 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(ULGameCamera), typeof(float), typeof(float)))
 			{
 				ULGameCamera uLGameCamera = (ULGameCamera)LuaInterface.ToLua.ToObject(L, 1);
 				float magnitude_x = (float)LuaInterface.LuaDLL.lua_tonumber(L, 2);
@@ -158,15 +158,15 @@ public class ULGameCameraWrap
 				uLGameCamera.SetShake(magnitude_x, magnitude_y);
 				return 0;
 			}
-			if (num == 4 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(ULGameCamera), typeof(float), typeof(float), typeof(int)))
+			if (count == 4 && LuaInterface.TypeChecker.CheckTypes(L, 1, typeof(ULGameCamera), typeof(float), typeof(float), typeof(int)))
 			{
-				ULGameCamera uLGameCamera2 = (ULGameCamera)LuaInterface.ToLua.ToObject(L, 1);
-				float magnitude_x2 = (float)LuaInterface.LuaDLL.lua_tonumber(L, 2);
-				float magnitude_y2 = (float)LuaInterface.LuaDLL.lua_tonumber(L, 3);
+				ULGameCamera uLGameCamera = (ULGameCamera)LuaInterface.ToLua.ToObject(L, 1);
+				float magnitude_x = (float)LuaInterface.LuaDLL.lua_tonumber(L, 2);
+				float magnitude_y = (float)LuaInterface.LuaDLL.lua_tonumber(L, 3);
 				// The fourth value arrives as a Lua number and the cast truncates toward zero, so
 				// 2.9 becomes 2.
-				int coundown = (int)LuaInterface.LuaDLL.lua_tonumber(L, 4);
-				uLGameCamera2.SetShake(magnitude_x2, magnitude_y2, coundown);
+				int countdown = (int)LuaInterface.LuaDLL.lua_tonumber(L, 4);
+				uLGameCamera.SetShake(magnitude_x, magnitude_y, countdown);
 				return 0;
 			}
 			// Reached when neither count and type combination matches, for example two arguments
